@@ -52,10 +52,10 @@ namespace Planet3d {
           // The first step sets the starting direction, so the first turn is recorded only on a
           // later step.
           if(p.Y < last.Y) {
-            direction = false;
+            direction = true;
           }
           else {
-            direction = true;
+            direction = false;
           }
         }
 
