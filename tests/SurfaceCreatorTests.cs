@@ -7,13 +7,14 @@ namespace AntennaPattern.Tests {
   using PlanningFiles.Files;
 
   public class SurfaceCreatorTests : PatternFiles {
-    SurfaceCreator create(PlanetFile file) {
+    static SurfaceCreator create(PlanetFile file,bool swapped) {
       PointCollection horz = new PointCollection();
       PointCollection vert = new PointCollection();
       file.GetUniformHorzPoints(horz);
       file.GetUniformVertPoints(vert);
       SurfaceCreator creator = new SurfaceCreator();
-      creator.CreateSurface(horz,vert);
+      if(swapped) creator.CreateSurface2(horz,vert);
+      else creator.CreateSurface(horz,vert);
       return creator;
     }
 
@@ -24,13 +25,8 @@ namespace AntennaPattern.Tests {
     [Fact]
     public void CreatesSurfaceFromBothPatterns() {
       PlanetFile file = Load(a => a * 0.01,a => a * 0.1);
-      SurfaceCreator creator = create(file);
-      PointCollection horz = new PointCollection();
-      PointCollection vert = new PointCollection();
-      file.GetUniformHorzPoints(horz);
-      file.GetUniformVertPoints(vert);
-      SurfaceCreator swapped = new SurfaceCreator();
-      swapped.CreateSurface2(horz,vert);
+      SurfaceCreator creator = create(file,false);
+      SurfaceCreator swapped = create(file,true);
 
       Polar3d p = creator.Surface[10,100];
       Assert.Equal(20f,p.Phi);
@@ -43,7 +39,7 @@ namespace AntennaPattern.Tests {
 
     [Fact]
     public void BuildsVertexBuffers() {
-      SurfaceCreator creator = create(Load(a => 0,a => 10));
+      SurfaceCreator creator = create(Load(a => 0,a => 10),false);
       Device dev = new Device();
 
       CustomVertex.PositionColored[] axis = vertices(creator.GetAxis(dev));
