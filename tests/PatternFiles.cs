@@ -23,10 +23,9 @@ namespace AntennaPattern.Tests {
       for(int a = 0;a < 360;a++) yield return a + " " + level(a).ToString(CultureInfo.InvariantCulture);
     }
 
-    public PlanetFile Load(Func<int,double> horz,Func<int,double> vert) {
+    public PlanetFile Load(Func<int,double> horz,Func<int,double> vert,params string[] header) {
       PlanetFile file = new PlanetFile();
-      Assert.True(file.LoadFromFile(Write(new[] {"FREQUENCY 1800"},Section("HORIZONTAL",horz),
-                                          Section("VERTICAL",vert))));
+      Assert.True(file.LoadFromFile(Write(header,Section("HORIZONTAL",horz),Section("VERTICAL",vert))));
       return file;
     }
 

@@ -50,10 +50,8 @@ namespace AntennaPattern.Tests {
     [InlineData("GAIN",0f)]
     [InlineData("GAIN 12 dB",12f)]
     public void GainWithoutNumberOrKnownUnitHasNoType(string line,float gain) {
-      PlanetFile file = new PlanetFile();
+      PlanetFile file = Load(a => 0,a => 0,line);
 
-      Assert.True(file.LoadFromFile(Write(new[] {line},Section("HORIZONTAL",a => 0),
-                                          Section("VERTICAL",a => 0))));
       Assert.Equal(gain,file.Gain);
       Assert.Equal(GainType.None,file.GainType);
     }
