@@ -7,7 +7,7 @@ namespace AntennaPattern.Tests {
 
   /* Writes small pattern files into a temporary folder */
   public class PatternFiles : IDisposable {
-    readonly string _dir = Directory.CreateTempSubdirectory().FullName;
+    protected readonly string _dir = Directory.CreateTempSubdirectory().FullName;
 
     public string Write(params IEnumerable<string>[] parts) {
       string path = Path.Combine(_dir,Path.GetRandomFileName());

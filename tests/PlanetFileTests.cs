@@ -60,7 +60,7 @@ namespace AntennaPattern.Tests {
     public void MissingSectionOrFileGivesFalse() {
       Assert.False(new PlanetFile().LoadFromFile(Write(Section("HORIZONTAL",a => 0))));
       Assert.False(new PlanetFile().LoadFromFile(Write(Section("VERTICAL",a => 0))));
-      Assert.False(new PlanetFile().LoadFromFile(Path.Combine(Path.GetTempPath(),"no-such-pattern.txt")));
+      Assert.False(new PlanetFile().LoadFromFile(Path.Combine(_dir,"missing.txt")));
     }
 
     [Fact]
