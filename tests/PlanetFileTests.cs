@@ -37,7 +37,8 @@ namespace AntennaPattern.Tests {
     public void ReadsLobeSectionsAndBeamWidth() {
       string path = Write(new[] {"BEAM_WIDTH 90","GAIN 15 dBd"},
                           Section("HOR_LOBE",a => 1),Section("VER_LOBE",a => 2));
-      PlanetFile file = new PlanetFile();
+      // Loading again into the same object replaces the points read before.
+      PlanetFile file = Load(a => 0,a => 0);
 
       Assert.True(file.LoadFromFile(path));
       Assert.Equal(90f,file.HorzWidth);

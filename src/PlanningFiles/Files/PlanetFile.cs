@@ -139,6 +139,7 @@ namespace PlanningFiles.Files {
       Match m;
       double width,pwr;
 
+      points.Clear();
       for(int i = fromIndex;i <= last;i++) {
         s = list[i];
         m = regex.Match(s);
