@@ -97,7 +97,6 @@ namespace Planet3d {
                                          CustomVertex.PositionColored.Format,
                                          Pool.Managed);
       CustomVertex.PositionColored[] data = (CustomVertex.PositionColored[])vb.Lock(0,0);
-      ct = 0;
       for(i = 0;i < _size - 1;i++) {
         for(j = 0;j < _size - 1;j++) {
           buf[0] = _surface[i,j];
@@ -119,7 +118,7 @@ namespace Planet3d {
             data[ct].X = (float)(r * Math.Cos(rp) * Math.Cos(tp));
             data[ct].Y = (float)(r * Math.Sin(rp));
             data[ct].Z = (float)(r * Math.Cos(rp) * Math.Sin(tp));
-            data[ct].Color = System.Drawing.Color.PaleVioletRed.ToArgb();
+            data[ct].Color = Color.PaleVioletRed.ToArgb();
             ct++;
           }
         }
@@ -147,7 +146,6 @@ namespace Planet3d {
                                          CustomVertex.PositionColored.Format,
                                          Pool.Managed);
       CustomVertex.PositionColored[] data = (CustomVertex.PositionColored[])vb.Lock(0,0);
-      ct = 0;
       for(i = 0;i < _size - 1;i++) {
         for(j = 0;j < _size - 1;j++) {
           buf[0] = _surface[i,j];
@@ -187,11 +185,11 @@ namespace Planet3d {
 
       float step = last * ratio;
 
-      int i1 = (int)Math.Floor((double)step);
-      int i2 = (int)Math.Ceiling((double)step);
+      int i1 = (int)Math.Floor(step);
+      int i2 = (int)Math.Ceiling(step);
 
       // find percent step did roll between floor and ceiling
-      float percent = (last*ratio) - i1;
+      float percent = step - i1;
 
       // get the pair of colors we need to gradiate between
       startColor = colors[i1];

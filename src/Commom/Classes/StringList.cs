@@ -58,7 +58,7 @@ namespace Commom.Classes {
       FileStream stream = new FileStream(fileName,FileMode.Create,FileAccess.Write);
       StreamWriter writer = new StreamWriter(stream,Encoding.Default);
       for(int i=0;i<Count;i++) {
-        writer.WriteLine((string)this[i]);
+        writer.WriteLine(this[i]);
       }
       writer.Close();
       stream.Close();

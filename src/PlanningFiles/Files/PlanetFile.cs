@@ -120,7 +120,7 @@ namespace PlanningFiles.Files {
       int ind = -1;
 
       for(int i = 0;i < list.Count;i++) {
-        t = list[i].ToUpper().TrimStart(new char[0]);
+        t = list[i].ToUpper().TrimStart();
         index = t.IndexOf(sect);
         if(index == 0) {
           ind = i;
@@ -218,8 +218,7 @@ namespace PlanningFiles.Files {
       i = -180;
       for(int j = 180;j <= 359;j++) {
         if(i % 2 == 0) {
-          System.Drawing.PointF pt = source[j];
-          p = -Math.Abs(pt.Y);
+          p = -Math.Abs(source[j].Y);
           target.Add(i,p);
         }
         i++;
