@@ -3,10 +3,10 @@ namespace Planet3d {
 
   /* Структура для хранения двух значений */
   public struct PointEx {
+    public float X,Y;
     /// <summary>
     /// Id marks the kind of extremum found by LimitFinder.GetLimits.
     /// </summary>
-    public float X,Y;
     public int Id;
     public PointEx(float x,float y,int id) {
       X = x;

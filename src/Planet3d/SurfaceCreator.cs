@@ -30,27 +30,27 @@ namespace Planet3d {
     public void CreateSurface(PointCollection horzPoints,PointCollection vertPoints) {
       for(int i = horzPoints.Count - 1;i >= 0;i--) {
         for(int j = 0;j < vertPoints.Count;j++) {
-          float phi = horzPoints[i].Y;
+          float horzLevel = horzPoints[i].Y;
           float theta = horzPoints[i].X;
-          float rho = vertPoints[j].Y + phi;
-          float radius = vertPoints[j].X;
-          _surface[i,j] = new Polar3d(radius,theta,rho);
+          float rho = vertPoints[j].Y + horzLevel;
+          float phi = vertPoints[j].X;
+          _surface[i,j] = new Polar3d(phi,theta,rho);
         }
       }
     }
 
     /// <summary>
-    /// Same as CreateSurface with the roles of the two patterns swapped and the first two Polar3d
-    /// arguments in the other order.
+    /// Same as CreateSurface with the roles of the two patterns swapped: rows run over the vertical
+    /// pattern and columns over the horizontal one.
     /// </summary>
     public void CreateSurface2(PointCollection horzPoints,PointCollection vertPoints) {
       for(int i = vertPoints.Count - 1;i >= 0;i--) {
         for(int j = 0;j < horzPoints.Count;j++) {
-          float phi = vertPoints[i].Y;
-          float theta = vertPoints[i].X;
-          float rho = horzPoints[j].Y + phi;
-          float radius = horzPoints[j].X;
-          _surface[i,j] = new Polar3d(theta,radius,rho);
+          float vertLevel = vertPoints[i].Y;
+          float phi = vertPoints[i].X;
+          float rho = horzPoints[j].Y + vertLevel;
+          float theta = horzPoints[j].X;
+          _surface[i,j] = new Polar3d(phi,theta,rho);
         }
       }
     }
