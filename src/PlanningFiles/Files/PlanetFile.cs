@@ -137,17 +137,17 @@ namespace PlanningFiles.Files {
       string pattern = @"^\s*([^\s]+)\s+([^\s]+)\s*$";
       Regex regex = new Regex(pattern);
       Match m;
-      double width,pwr;
+      double angle,pwr;
 
       points.Clear();
       for(int i = fromIndex;i <= last;i++) {
         s = list[i];
         m = regex.Match(s);
         if(m.Success) {
-          if(Utils.IsNumber(m.Groups[1].Value,out width) &&
+          if(Utils.IsNumber(m.Groups[1].Value,out angle) &&
              Utils.IsNumber(m.Groups[2].Value,out pwr))
           {
-            points.Add(new System.Drawing.PointF((float)width,(float)pwr));
+            points.Add(new System.Drawing.PointF((float)angle,(float)pwr));
           }
         }
       }
